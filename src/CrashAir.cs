@@ -25,9 +25,10 @@ public class CrashAir : MonoBehaviour
                 isInvincible = true;
             }
             // Reload runs outside the invincibility check, so a hit while invincible at zero
-            // health also restarts. HP is static and is not reset here.
+            // health also restarts. HP is static, so the new game gets its 3 points back here.
             if (Data.HP == 0)
             {
+                Data.HP = 3;
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             }
 

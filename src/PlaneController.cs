@@ -30,9 +30,9 @@ public class PlaneController : MonoBehaviour
         }
         if (transform.position.x >= 10)
         {
-            // Going left lands at -10, which the left-edge check catches on the next frame, so it
-            // is pushed back to 9.9.
-            transform.position = new Vector3(-10f, transform.position.y, transform.position.z);
+            // Lands at -9.9 rather than -10 so the next frame's left-edge check does not send it
+            // straight back.
+            transform.position = new Vector3(-9.9f, transform.position.y, transform.position.z);
         }
 
         // GetAxis is smoothed, so movement continues briefly after a key is released; only exactly

@@ -29,9 +29,9 @@ public class StartButton : MonoBehaviour
         // Возобновляем время при запуске игры
         foreach (GameObject obj in objectsToActivate)
         {
-            // Likewise time resumes only when the array is non-empty; the listed objects are not
-            // activated here.
+            // Likewise time resumes only when the array is non-empty; each listed object is activated.
             Time.timeScale = 1f;
+            obj.SetActive(true);
         }
 
         // После нажатия на кнопку ее нельзя больше нажимать
