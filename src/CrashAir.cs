@@ -24,8 +24,7 @@ public class CrashAir : MonoBehaviour
                 invincibilityTime = Time.time + invincibilityDuration;
                 isInvincible = true;
             }
-            // Reload runs outside the invincibility check, so a hit while invincible at zero
-            // health also restarts. HP is static, so the new game gets its 3 points back here.
+            // HP is static, so the new game gets its 3 points back here.
             if (Data.HP == 0)
             {
                 Data.HP = 3;

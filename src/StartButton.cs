@@ -6,10 +6,6 @@ public class StartButton : MonoBehaviour
     public GameObject[] objectsToActivate; // Список объектов, которые нужно активировать
     private Button button;
 
-    /// <summary>
-    /// Time is frozen only if objectsToActivate has at least one entry; the loop just runs the
-    /// assignment per element.
-    /// </summary>
     private void Start()
     {
         button = GetComponent<Button>();
@@ -18,19 +14,15 @@ public class StartButton : MonoBehaviour
         button.onClick.AddListener(StartGame);
 
         // Останавливаем время при запуске игры
-        foreach (GameObject obj in objectsToActivate)
-        {
-            Time.timeScale = 0f;
-        }
+        Time.timeScale = 0f;
     }
 
     private void StartGame()
     {
         // Возобновляем время при запуске игры
+        Time.timeScale = 1f;
         foreach (GameObject obj in objectsToActivate)
         {
-            // Likewise time resumes only when the array is non-empty; each listed object is activated.
-            Time.timeScale = 1f;
             obj.SetActive(true);
         }
 

@@ -32,6 +32,14 @@ public class GameTests
         Play("none 30");
         Assert.False(startButton.activeSelf);
         Assert.Equal((1, 1), (Count(whiteCloud), Count(blackCloud)));
+
+        // with nothing listed, time still waits for the press
+        Engine.scenes["Game"] += () => startButton.GetComponent<StartButton>().objectsToActivate = new GameObject[0];
+        Time.timeScale = 1f;
+        Engine.Load("Game");
+        Assert.Equal(0f, Time.timeScale);
+        Play("click");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
